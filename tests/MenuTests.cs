@@ -103,7 +103,7 @@ public class MenuTests
 
         Do("OnOkay");
         Assert.Equal(new[] { false, true, true, true, true, true, false, false }, Shown(Menu.PlayPanel, Menu.SelectionPanel,
-            Menu.Bikes[0], Menu.Bikes[2], Named("BikeModel1"), Named("BikeModel1"), Named("BikeModel2"), Named("BikeModel3")));
+            Menu.Bikes[0], Menu.Bikes[1], Menu.Bikes[2], Named("BikeModel1"), Named("BikeModel2"), Named("BikeModel3")));
         Assert.Equal(55, camera.fieldOfView);
         Assert.Equal(0, PlayerPrefs.GetInt("MainMenuIndex"));
 
