@@ -47,7 +47,7 @@ public class MainScene_Bike591 : MonoBehaviour
 	{
 		Debug.Log ("SCORE:" + PlayerPrefs.GetInt ("Score"));
 
-		Score.text = string.Empty+PlayerPrefs.GetInt("Score").ToString();
+		Score.text = PlayerPrefs.GetInt("Score").ToString();
 	}
 
     /// <summary>
@@ -68,7 +68,7 @@ public class MainScene_Bike591 : MonoBehaviour
             // again. "Claimed" stays 1 and would not stop it on its own.
             Elnovexlocal.claim = false;
         }
-        Score.text = string.Empty + PlayerPrefs.GetInt("Score").ToString();
+        Score.text = PlayerPrefs.GetInt("Score").ToString();
         instance = this;
         // GetInt falls back to 0 when "CurrentMission" has never been saved, so a first run starts
         // at the first level.
