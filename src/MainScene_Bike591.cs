@@ -166,7 +166,7 @@ public class MainScene_Bike591 : MonoBehaviour
             missionUnlock = true;
             for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().Missions.Length; i++)
             {
-                LevelSelection.GetComponent<LevelSelection_Bike591>().Missions[i].GetComponent<Button>().interactable = true; ;
+                LevelSelection.GetComponent<LevelSelection_Bike591>().Missions[i].GetComponent<Button>().interactable = true;
             }
             for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().MissionLocks.Length; i++)
             {
@@ -175,7 +175,7 @@ public class MainScene_Bike591 : MonoBehaviour
 
             for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().Levels.Length; i++)
             {
-                LevelSelection.GetComponent<LevelSelection_Bike591>().Levels[i].GetComponent<Button>().interactable = true; ;
+                LevelSelection.GetComponent<LevelSelection_Bike591>().Levels[i].GetComponent<Button>().interactable = true;
             }
             for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().LevelLocks.Length; i++)
             {
@@ -552,7 +552,7 @@ public class MainScene_Bike591 : MonoBehaviour
         missionUnlock = true;
         for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().Missions.Length; i++)
         {
-            LevelSelection.GetComponent<LevelSelection_Bike591>().Missions[i].GetComponent<Button>().interactable = true; ;
+            LevelSelection.GetComponent<LevelSelection_Bike591>().Missions[i].GetComponent<Button>().interactable = true;
         }
         for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().MissionLocks.Length; i++)
         {
@@ -561,7 +561,7 @@ public class MainScene_Bike591 : MonoBehaviour
 
         for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().Levels.Length; i++)
         {
-            LevelSelection.GetComponent<LevelSelection_Bike591>().Levels[i].GetComponent<Button>().interactable = true; ;
+            LevelSelection.GetComponent<LevelSelection_Bike591>().Levels[i].GetComponent<Button>().interactable = true;
         }
         for (int i = 0; i < LevelSelection.GetComponent<LevelSelection_Bike591>().LevelLocks.Length; i++)
         {
